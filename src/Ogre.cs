@@ -5,8 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Input;
 
 namespace Pritedex.NetGame
@@ -14,7 +12,7 @@ namespace Pritedex.NetGame
     public class Ogre
     {
 　　　　private SpriteFont Font;
-　　　　public Microsoft.Xna.Framework.Graphics.Color[] RoleTextureData;
+　　　　public Microsoft.Xna.Framework.Color[] RoleTextureData;
 　　　　public Microsoft.Xna.Framework.Rectangle RoleRectangle = new Rectangle();
 　　　　public Vector2 RoleXY;    　　
         /// <summary>
