@@ -123,7 +123,7 @@ namespace Pritedex.NetGame
             SceneObjectTexture.GetData(GamePublicInfo.ObjectTextureData[7]);
             batch.Draw(ObjectTexture[4], new Vector2(GamePublicInfo.Camera.X + 1200, GamePublicInfo.Camera.Y + 1500), Color.White);
             //树九 8
-            GamePublicInfo.ObjectRectangle[8] = new Rectangle((int)GamePublicInfo.Camera.X + 550, (int)GamePublicInfo.Camera.Y + 900, 227, 227);
+            GamePublicInfo.ObjectRectangle[8] = new Rectangle((int)GamePublicInfo.Camera.X + 500, (int)GamePublicInfo.Camera.Y + 900, 227, 227);
             GamePublicInfo.ObjectTextureData[8] = new Color[227 * 227];
             // Trees 8 and 9 take their collision pixels from the drawn texture, while trees 0 to 7
             // use the separate Intersect tree texture.

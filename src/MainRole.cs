@@ -197,9 +197,9 @@ namespace Pritedex.NetGame
                     {
 
                         RoleWarWarFrame = 0;
-                        // Resets the cast frame counter to 13, not 0. The walking pose still comes
-                        // from RoleSportWayFrame.
-                        RoleWarWayFrame = 13;
+                        // The next cast starts from frame 0; the walking pose still comes from
+                        // RoleSportWayFrame.
+                        RoleWarWayFrame = 0;
                         RoleNoncePlay = NoncePlay.RoleSportWay;
                     }
                     RoleSportMillisecond = 0;
