@@ -75,6 +75,31 @@ namespace Pritedex.NetGame.Tests
             }
         }
 
+        /// <summary>
+        /// Steps while going holds, at most 100 times; returns the steps taken.
+        /// </summary>
+        public int StepWhile(Func<bool> going)
+        {
+            int steps = 0;
+            for (; steps < 100 && going(); steps++)
+            {
+                Step();
+            }
+            return steps;
+        }
+
+        /// <summary>
+        /// Keeps only the first ogre, standing at (x,y) with the camera at 0.
+        /// </summary>
+        public Ogre OneOgreAt(int x, int y)
+        {
+            Ogre ogre = GamePublicInfo.OgreList[0];
+            GamePublicInfo.OgreList.RemoveRange(1, GamePublicInfo.OgreList.Count - 1);
+            ogre.RoleXY = new Vector2(x, y);
+            ogre.RoleRectangle.Location = new Point(x, y);
+            return ogre;
+        }
+
         public void Click(int x, int y) => Call(Hero, "MouseLeftDown", Mouse(x, y, ButtonState.Pressed, ButtonState.Released));
 
         public void RightClick(int x, int y)

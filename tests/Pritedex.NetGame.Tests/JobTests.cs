@@ -38,11 +38,11 @@ namespace Pritedex.NetGame.Tests
                 GamePublicInfo.WarMagicList.Add(resting);
                 game.Click(500, 340);
                 var frames = new HashSet<int>();
-                for (int i = 0; i < 100 && GamePublicInfo.MouseLeftDown != Point.Zero; i++)
+                game.StepWhile(() =>
                 {
-                    game.Step();
                     frames.Add(TestGame.Get<int>(game.Hero, "RoleSportWayFrame"));
-                }
+                    return GamePublicInfo.MouseLeftDown != Point.Zero;
+                });
                 Assert.Equal(Way.right, TestGame.Get<Way>(game.Hero, "RoleSportWay"));
                 Assert.Equal(Point.Zero, GamePublicInfo.MouseLeftDown);
                 Assert.Equal(-200, GamePublicInfo.Camera.X);
@@ -59,10 +59,7 @@ namespace Pritedex.NetGame.Tests
             GameThread.Run(game =>
             {
                 game.Click(350, 550);
-                for (int i = 0; i < 100 && GamePublicInfo.MouseLeftDown != Point.Zero; i++)
-                {
-                    game.Step();
-                }
+                game.StepWhile(() => GamePublicInfo.MouseLeftDown != Point.Zero);
                 Assert.Equal(Point.Zero, GamePublicInfo.MouseLeftDown);
                 Assert.InRange(GamePublicInfo.Camera.Y, -150, -40);
                 Assert.Equal(290, game.Hero.RoleXY.Y);
@@ -97,18 +94,9 @@ namespace Pritedex.NetGame.Tests
                 WarMagic spell = Assert.Single(GamePublicInfo.WarMagicList);
                 Assert.Equal(MWay.left, spell.MagicWay);
                 Assert.Equal(Way.left, TestGame.Get<Way>(game.Hero, "RoleWarWay"));
-                int castSteps = 0;
-                while (TestGame.Get<NoncePlay>(game.Hero, "RoleNoncePlay") == NoncePlay.RoleWarWay && castSteps < 20)
-                {
-                    game.Step();
-                    castSteps++;
-                }
-                Assert.Equal(9, castSteps);
+                Assert.Equal(9, game.StepWhile(() => TestGame.Get<NoncePlay>(game.Hero, "RoleNoncePlay") == NoncePlay.RoleWarWay));
                 Assert.True(spell.MagicXyl.X < 300);
-                for (int i = 0; i < 60 && GamePublicInfo.WarMagicList.Count > 0; i++)
-                {
-                    game.Step();
-                }
+                game.StepWhile(() => GamePublicInfo.WarMagicList.Count > 0);
                 Assert.Empty(GamePublicInfo.WarMagicList);
                 Assert.Equal(NoncePlay.MagicSport, TestGame.Get<NoncePlay>(spell, "MagicNoncePlay"));
                 Assert.True(spell.MagicXyl.X <= 0 && spell.MagicXyl.Y >= 310);
@@ -123,19 +111,10 @@ namespace Pritedex.NetGame.Tests
                 GamePublicInfo.OgreList.Clear();
                 game.RightClick(500, 340);
                 WarMagic spell = GamePublicInfo.WarMagicList[0];
-                for (int i = 0; i < 60 && TestGame.Get<NoncePlay>(spell, "MagicNoncePlay") != NoncePlay.MagicBlast; i++)
-                {
-                    game.Step();
-                }
+                game.StepWhile(() => TestGame.Get<NoncePlay>(spell, "MagicNoncePlay") != NoncePlay.MagicBlast);
                 Assert.Equal(NoncePlay.MagicBlast, TestGame.Get<NoncePlay>(spell, "MagicNoncePlay"));
                 Assert.InRange(spell.MagicXyl.X, 600, 699);
-                int burstSteps = 0;
-                while (GamePublicInfo.WarMagicList.Contains(spell) && burstSteps < 40)
-                {
-                    game.Step();
-                    burstSteps++;
-                }
-                Assert.Equal(21, burstSteps);
+                Assert.Equal(21, game.StepWhile(() => GamePublicInfo.WarMagicList.Contains(spell)));
             });
         }
 
@@ -148,12 +127,12 @@ namespace Pritedex.NetGame.Tests
                 game.Click(200, 340);
                 Assert.Equal(Way.left, TestGame.Get<Way>(game.Hero, "RoleWarWar"));
                 var frames = new List<int>();
-                while (TestGame.Get<NoncePlay>(game.Hero, "RoleNoncePlay") == NoncePlay.WarWar && frames.Count < 20)
+                game.StepWhile(() =>
                 {
-                    game.Step();
                     frames.Add(TestGame.Get<int>(game.Hero, "RoleWarWarFrame"));
-                }
-                Assert.Equal(Enumerable.Range(1, 11).Append(0), frames);
+                    return TestGame.Get<NoncePlay>(game.Hero, "RoleNoncePlay") == NoncePlay.WarWar;
+                });
+                Assert.Equal(Enumerable.Range(0, 12).Append(0), frames);
                 Assert.Equal(Point.Zero, GamePublicInfo.MouseLeftDown);
                 Assert.Equal(new Vector2(300, 300), game.Hero.RoleXY);
             });
@@ -180,10 +159,7 @@ namespace Pritedex.NetGame.Tests
             GameThread.Run(game =>
             {
                 Assert.Equal(GamePublicInfo.OgreList.Count, GamePublicInfo.OgreList.Select(o => o.RoleXY).Distinct().Count());
-                Ogre ogre = GamePublicInfo.OgreList[0];
-                GamePublicInfo.OgreList.RemoveRange(1, GamePublicInfo.OgreList.Count - 1);
-                ogre.RoleXY = new Vector2(50, 50);
-                ogre.RoleRectangle.Location = new Point(50, 50);
+                Ogre ogre = game.OneOgreAt(50, 50);
                 game.Step(30);
                 Assert.NotEqual(new Vector2(50, 50), ogre.RoleXY);
                 Assert.Equal(new Point((int)ogre.RoleXY.X, (int)ogre.RoleXY.Y), ogre.RoleRectangle.Location);
@@ -198,10 +174,7 @@ namespace Pritedex.NetGame.Tests
         {
             GameThread.Run(game =>
             {
-                Ogre ogre = GamePublicInfo.OgreList[0];
-                GamePublicInfo.OgreList.RemoveRange(1, GamePublicInfo.OgreList.Count - 1);
-                ogre.RoleXY = new Vector2(310, 310);
-                ogre.RoleRectangle.Location = new Point(310, 310);
+                Ogre ogre = game.OneOgreAt(310, 310);
                 GamePublicInfo.RoleLife = 100;
                 game.Step(3);
                 Assert.Equal(97, GamePublicInfo.RoleLife);
@@ -214,11 +187,8 @@ namespace Pritedex.NetGame.Tests
         {
             GameThread.Run(game =>
             {
-                Ogre ogre = GamePublicInfo.OgreList[0];
-                GamePublicInfo.OgreList.RemoveRange(1, GamePublicInfo.OgreList.Count - 1);
                 // Touching the hero keeps the ogre still, in the spell's way.
-                ogre.RoleXY = new Vector2(250, 300);
-                ogre.RoleRectangle.Location = new Point(250, 300);
+                Ogre ogre = game.OneOgreAt(250, 300);
                 game.RightClick(200, 340);
                 game.Step(25);
                 Assert.Empty(GamePublicInfo.WarMagicList);

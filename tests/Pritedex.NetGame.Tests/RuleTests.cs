@@ -40,10 +40,7 @@ namespace Pritedex.NetGame.Tests
                 GamePublicInfo.Camera.X = cameraX;
                 game.Step();
                 game.Click(clickX, 340);
-                for (int i = 0; i < 60 && GamePublicInfo.MouseLeftDown != Point.Zero; i++)
-                {
-                    game.Step();
-                }
+                game.StepWhile(() => GamePublicInfo.MouseLeftDown != Point.Zero);
                 Assert.Equal(cameraX, GamePublicInfo.Camera.X);
                 Assert.Equal(clickX, game.Hero.RoleXY.X);
                 Assert.Equal(clickX, game.Hero.RoleRectangle.X);
@@ -65,10 +62,7 @@ namespace Pritedex.NetGame.Tests
                 WarMagic spell = GamePublicInfo.WarMagicList[0];
                 game.Step();
                 Assert.Contains(spell, GamePublicInfo.WarMagicList);
-                for (int i = 0; i < 60 && GamePublicInfo.WarMagicList.Count > 0; i++)
-                {
-                    game.Step();
-                }
+                game.StepWhile(() => GamePublicInfo.WarMagicList.Count > 0);
                 Assert.Empty(GamePublicInfo.WarMagicList);
                 Assert.Equal(NoncePlay.MagicSport, TestGame.Get<NoncePlay>(spell, "MagicNoncePlay"));
                 Assert.InRange(spell.MagicXyl.X - spell.MouseRightDown.X, -10, 10);
@@ -81,11 +75,8 @@ namespace Pritedex.NetGame.Tests
         {
             GameThread.Run(game =>
             {
-                Ogre ogre = GamePublicInfo.OgreList[0];
-                GamePublicInfo.OgreList.RemoveRange(1, GamePublicInfo.OgreList.Count - 1);
                 // Touching the hero keeps the ogre still under a spell that rests there.
-                ogre.RoleXY = new Vector2(310, 310);
-                ogre.RoleRectangle.Location = new Point(310, 310);
+                Ogre ogre = game.OneOgreAt(310, 310);
                 GamePublicInfo.WarMagicList.Add(new WarMagic(game.Content, MagicType.languang, 20, 20) { MagicRectangle = new Rectangle(320, 320, 40, 40) });
                 game.Step(5);
                 Assert.Equal(49, TestGame.Get<int>(ogre, "DrawOgreLife"));
@@ -106,11 +97,8 @@ namespace Pritedex.NetGame.Tests
         {
             GameThread.Run(game =>
             {
-                Ogre ogre = GamePublicInfo.OgreList[0];
-                GamePublicInfo.OgreList.RemoveRange(1, GamePublicInfo.OgreList.Count - 1);
                 // Two pixels into tree 9 at (1500,1000), walking right toward a far end point.
-                ogre.RoleXY = new Vector2(1422, 1050);
-                ogre.RoleRectangle.Location = new Point(1422, 1050);
+                Ogre ogre = game.OneOgreAt(1422, 1050);
                 TestGame.Set(ogre, "RoleSportWay", Way.right);
                 TestGame.Set(ogre, "RoleEndPointXY", new Vector2(1999, 1050));
                 TestGame.Set(ogre, "NewRoleEndPointXYbool", true);
