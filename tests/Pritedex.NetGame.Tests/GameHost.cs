@@ -119,12 +119,12 @@ namespace Pritedex.NetGame.Tests
 
         static FieldInfo Member(object o, string field)
         {
-            Type type = o.GetType();
-            while (type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance) == null)
+            FieldInfo found = null;
+            for (Type type = o.GetType(); found == null; type = type.BaseType)
             {
-                type = type.BaseType;
+                found = type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
             }
-            return type.GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            return found;
         }
 
         static void Call(object o, string method, object arg) =>
