@@ -54,7 +54,7 @@ namespace Pritedex.NetGame
             GraphicsDevice.Clear(Color.Black);
             spriteBatch.Begin();
             map.Draw(spriteBatch);
-            foreach (Ogre o in GamePublicInfo.OgreList.ToArray())
+            foreach (Ogre o in GamePublicInfo.OgreList)
             {
                 o.Draw(spriteBatch);
             }
