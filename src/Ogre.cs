@@ -111,11 +111,10 @@ namespace Pritedex.NetGame
             IntersectTexture.GetData<Color>(RoleTextureData);
 
             //随机位置
-            System.Random rr = new Random((int)System.DateTime.Now.Ticks);
-            // Both generators are seeded from the same tick count, and the second takes its
-            // bitwise complement, so X and Y come from different seeds instead of repeating the
-            // same sequence. The spawn point falls in 0..999 on each axis.
-            System.Random rn = new Random(~(int)System.DateTime.Now.Ticks);
+            System.Random rr = new Random();
+            // Each generator takes its own seed, so X and Y, and ogres made in the same clock
+            // tick, do not repeat one sequence. The spawn point falls in 0..999 on each axis.
+            System.Random rn = new Random();
             int xx = rr.Next(0, 1000);
             int yy = rn.Next(0, 1000);
             RoleXY = new Vector2(xx, yy);
@@ -138,9 +137,10 @@ namespace Pritedex.NetGame
 
             #region 碰撞到角色则攻击
 
-            // Touching any hero takes priority over walking. Because movement is in the else
-            // branch, the ogre stands still while in contact and only its walk animation advances.
-            if (AttackIntersect())
+            // Touching any hero takes priority over walking, except for a dying ogre. Because
+            // movement is in the else branch, the ogre stands still while in contact and only its
+            // walk animation advances.
+            if (RoleNoncePlay != NoncePlay.Die && AttackIntersect())
             {
                 //玩家行走动画帧数是否大于等于行走总帧数
                 if (RoleSportWayFrame < RoleSportFrameSize)
@@ -243,8 +243,8 @@ namespace Pritedex.NetGame
 
                 //添加怪物终端的
 
-                System.Random rr = new Random((int)System.DateTime.Now.Ticks);
-                System.Random rn = new Random(~(int)System.DateTime.Now.Ticks);
+                System.Random rr = new Random();
+                System.Random rn = new Random();
 
                 // Endpoints cover 0..1999 on each axis, the same 2000 limit the walking code uses
                 // as its far edge.
@@ -305,6 +305,10 @@ namespace Pritedex.NetGame
                 {
 　　　　　　　　RoleSportWay = Way.rightbottom;
 　　　　　　}
+                // From here on the endpoint holds the distance to walk on each axis, which
+                // RoleXYl counts up from zero.
+                RoleEndPointXY = new Vector2(Math.Abs(RoleEndPointXY.X - RoleXY.X), Math.Abs(RoleEndPointXY.Y - RoleXY.Y));
+                RoleXYl = Vector2.Zero;
             }
         }
         #endregion
@@ -332,8 +336,8 @@ namespace Pritedex.NetGame
                             //是否走到终端
                             if (RoleXYl.Y < RoleEndPointXY.Y && RoleXY.Y > 0)
                             {
-                                //人物位置值减
-                                RoleXYl.Y -= OgreSportSpeed;
+                                // The distance covered counts up whichever way the ogre walks.
+                                RoleXYl.Y += OgreSportSpeed;
                                 // The step is taken only while the world Y is above 0, so 0 acts
                                 // as the upper edge of the walkable area.
                                 RoleXY.Y -= OgreSportSpeed;
@@ -362,8 +366,8 @@ namespace Pritedex.NetGame
                         #region 走到终端,怪物状态设置为未走,怪物行走动画帧数归零，怪物终端值归0，设置终端值为false
 
                         // Once enough distance has been covered the walk ends. For example, after
-                        // a reset RoleXYl.Y starts at 0, so an endpoint Y of 600 needs 200 steps
-                        // of 3 pixels.
+                        // a reset RoleXYl.Y starts at 0, so an endpoint 600 pixels away needs 200
+                        // steps of 3 pixels.
                         if (RoleXYl.Y >= RoleEndPointXY.Y)
                         {
                             RoleSportWayFrame = 0;
@@ -457,7 +461,7 @@ namespace Pritedex.NetGame
 
                             if (RoleXYl.X < RoleEndPointXY.X && RoleXY.X > 0)
                             {
-                                RoleXYl.X -= OgreSportSpeed;
+                                RoleXYl.X += OgreSportSpeed;
                                 RoleXY.X -= OgreSportSpeed;
                                 RoleRectangle.X = (int)GamePublicInfo.Camera.X + (int)RoleXY.X;
                                 RoleRectangle.Y = (int)GamePublicInfo.Camera.Y + (int)RoleXY.Y;
@@ -555,7 +559,7 @@ namespace Pritedex.NetGame
                             RoleSportWayFrame += 1;
                             if (RoleXYl.Y < RoleEndPointXY.Y && RoleXY.Y > 0)
                             {
-                                RoleXYl.Y -= OgreSportSpeed;
+                                RoleXYl.Y += OgreSportSpeed;
                                 RoleXY.Y -= OgreSportSpeed;
                                 RoleRectangle.X = (int)GamePublicInfo.Camera.X + (int)RoleXY.X;
                                 RoleRectangle.Y = (int)GamePublicInfo.Camera.Y + (int)RoleXY.Y;
@@ -570,7 +574,7 @@ namespace Pritedex.NetGame
                             // limit on either axis alone ends the walk.
                             if (RoleXYl.X < RoleEndPointXY.X && RoleXY.X > 0)
                             {
-                                RoleXYl.X -= OgreSportSpeed;
+                                RoleXYl.X += OgreSportSpeed;
                                 RoleXY.X -= OgreSportSpeed;
                                 RoleRectangle.X = (int)GamePublicInfo.Camera.X + (int)RoleXY.X;
                                 RoleRectangle.Y = (int)GamePublicInfo.Camera.Y + (int)RoleXY.Y;
@@ -623,7 +627,7 @@ namespace Pritedex.NetGame
                             RoleSportWayFrame += 1;
                             if (RoleXYl.Y < RoleEndPointXY.Y && RoleXY.Y > 0)
                             {
-                                RoleXYl.Y -= OgreSportSpeed;
+                                RoleXYl.Y += OgreSportSpeed;
                                 RoleXY.Y -= OgreSportSpeed;
                                 RoleRectangle.X = (int)GamePublicInfo.Camera.X + (int)RoleXY.X;
                                 RoleRectangle.Y = (int)GamePublicInfo.Camera.Y + (int)RoleXY.Y;
@@ -698,7 +702,7 @@ namespace Pritedex.NetGame
                             }
                             if (RoleXYl.X < RoleEndPointXY.X && RoleXY.X > 0)
                             {
-                                RoleXYl.X -= OgreSportSpeed;
+                                RoleXYl.X += OgreSportSpeed;
                                 RoleXY.X -= OgreSportSpeed;
                                 RoleRectangle.X = (int)GamePublicInfo.Camera.X + (int)RoleXY.X;
                                 RoleRectangle.Y = (int)GamePublicInfo.Camera.Y + (int)RoleXY.Y;
