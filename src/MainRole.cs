@@ -219,12 +219,12 @@ namespace Pritedex.NetGame
             {
                 #region 当角色战斗状态的时候
                 // Holding Left Shift turns a left click into a strike instead of a walk. Direction
-                // is judged against the fixed point (300,300), not the hero's current RoleXY, and
-                // no walk distance is set.
+                // is judged against the hero's current RoleXY, no walk distance is set and a walk
+                // in progress ends.
                 if (LeftShiftbool)
                 {
                     Point moq=new Point(0,0);
-                    Vector2 roxy = new Vector2(300, 300);
+                    Vector2 roxy = RoleXY;
                     Vector2 topxy = new Vector2(300, 300);
                     Vector2 bottomxy = new Vector2(300, 300);
                     Vector2 leftxy = new Vector2(300, 300);
@@ -241,6 +241,8 @@ namespace Pritedex.NetGame
                     // The state changes to WarWar even when the click matches no region below; the
                     // previous strike direction is then reused.
                     RoleNoncePlay = NoncePlay.WarWar;
+                    GamePublicInfo.MouseLeftDown = Point.Zero;
+                    RoleSportWayFrame = 13;
                     // The tests are ordered and use strict comparisons. A click exactly on a band
                     // edge (for example X equal to the reference X) matches no branch and leaves
                     // the direction unchanged.

@@ -123,9 +123,15 @@ namespace Pritedex.NetGame.Tests
         {
             GameThread.Run(game =>
             {
-                game.Press(Keys.LeftShift);
+                // At the map's left edge the hero walks away from (300,300) on screen; the strike
+                // stops that walk and faces the click as seen from the hero.
                 game.Click(200, 340);
-                Assert.Equal(Way.left, TestGame.Get<Way>(game.Hero, "RoleWarWar"));
+                game.Step(5);
+                Vector2 stop = game.Hero.RoleXY;
+                Assert.True(stop.X < 300);
+                game.Press(Keys.LeftShift);
+                game.Click((int)stop.X + 10, 250);
+                Assert.Equal(Way.top, TestGame.Get<Way>(game.Hero, "RoleWarWar"));
                 var frames = new List<int>();
                 game.StepWhile(() =>
                 {
@@ -134,7 +140,9 @@ namespace Pritedex.NetGame.Tests
                 });
                 Assert.Equal(Enumerable.Range(0, 12).Append(0), frames);
                 Assert.Equal(Point.Zero, GamePublicInfo.MouseLeftDown);
-                Assert.Equal(new Vector2(300, 300), game.Hero.RoleXY);
+                game.Step(5);
+                Assert.Equal(stop, game.Hero.RoleXY);
+                Assert.Equal(13, TestGame.Get<int>(game.Hero, "RoleSportWayFrame"));
             });
         }
 
@@ -166,6 +174,24 @@ namespace Pritedex.NetGame.Tests
                 Vector2 end = TestGame.Get<Vector2>(ogre, "RoleEndPointXY");
                 Assert.InRange(end.X, 0, 1999);
                 Assert.InRange(end.Y, 0, 1999);
+
+                // From the map's middle, with no hero and no scenery in the way, a walk in any
+                // direction stops at its end point: on a straight walk, or on the diagonal's
+                // shorter axis, the ogre has covered the distance to it within one step.
+                GamePublicInfo.RoleList.Clear();
+                ogre = game.OneOgreAt(1000, 1000);
+                TestGame.Set(ogre, "NewRoleEndPointXYbool", false);
+                System.Array.Clear(GamePublicInfo.ObjectRectangle);
+                game.Step();
+                Vector2 distance = TestGame.Get<Vector2>(ogre, "RoleEndPointXY");
+                for (int i = 0; i < 700 && TestGame.Get<bool>(ogre, "NewRoleEndPointXYbool"); i++)
+                {
+                    System.Array.Clear(GamePublicInfo.ObjectRectangle);
+                    game.Step();
+                }
+                Vector2 walked = ogre.RoleXY - new Vector2(1000, 1000);
+                Assert.True(System.Math.Abs(System.Math.Abs(walked.X) - distance.X) <= 3 || System.Math.Abs(System.Math.Abs(walked.Y) - distance.Y) <= 3,
+                    TestGame.Get<Way>(ogre, "RoleSportWay") + ": walked " + walked + " of " + distance);
             });
         }
 
