@@ -25,16 +25,16 @@ namespace Pritedex.NetGame
         public int MagicSportMillisecond = 0;
         int NonceMagic;
         int MagicSportSpeed = 10;
-        private int pyx, pyy;
+        private int BlastOffsetX, BlastOffsetY;
         public MWay MagicWay = MWay.zero;
         public Point MouseRightDown = new Point(0, 0);
         NoncePlay MagicNoncePlay = NoncePlay.MagicSport;//当前子弹状态（飞行，破裂）
 
-        public WarMagic(ContentManager content, MagicType mc, int mfs, int mbfs)
+        public WarMagic(ContentManager content, MagicType magicType, int magicFrameSize, int magicBlastFrameSize)
         {
-            this.MagicFrameSize = mfs;
-            this.MagicBlastFrameSize = mbfs;
-            this.NonceMagic = (int)mc;
+            this.MagicFrameSize = magicFrameSize;
+            this.MagicBlastFrameSize = magicBlastFrameSize;
+            this.NonceMagic = (int)magicType;
             this.MagicTexture = new Texture2D[this.MagicFrameSize];
             this.MagicBlastTexture = new Texture2D[this.MagicBlastFrameSize];
             int i = 0;//初始化图像
@@ -55,12 +55,13 @@ namespace Pritedex.NetGame
                 this.MagicBlastTexture[i] = content.Load<Texture2D>("content\\MagicBlast\\" + this.NonceMagic.ToString() + "\\" + i);
                 i += 1;
             }
-            // pyx and pyy are half the size difference between the burst frame and the flight
-            // frame, so shifting MagicXy back by them centres the burst on the projectile.
-            // Example: a 64x64 burst over a 32x32 flight frame gives pyx = pyy = 16. A burst
-            // smaller than the flight frame gives negative offsets and shifts the other way.
-            this.pyx = (MagicBlastTexture[0].Width - MagicTexture[0].Width) / 2;
-            this.pyy = (MagicBlastTexture[0].Height - MagicTexture[0].Height) / 2;
+            // BlastOffsetX and BlastOffsetY are half the size difference between the burst frame
+            // and the flight frame, so shifting MagicXy back by them centres the burst on the
+            // projectile. Example: a 64x64 burst over a 32x32 flight frame gives BlastOffsetX =
+            // BlastOffsetY = 16. A burst smaller than the flight frame gives negative offsets and
+            // shifts the other way.
+            this.BlastOffsetX = (MagicBlastTexture[0].Width - MagicTexture[0].Width) / 2;
+            this.BlastOffsetY = (MagicBlastTexture[0].Height - MagicTexture[0].Height) / 2;
         }
         public void Update(GameTime gameTime)
         {
@@ -142,7 +143,7 @@ namespace Pritedex.NetGame
                         // Only the draw position moves by the centring offset. MagicXyl and
                         // MagicRectangle stay where they were, because collision and arrival are
                         // no longer checked after a burst.
-                        this.MagicXy.X -= pyx; this.MagicXy.Y -= pyy;
+                        this.MagicXy.X -= BlastOffsetX; this.MagicXy.Y -= BlastOffsetY;
                         this.MagicNoncePlay = NoncePlay.MagicBlast;
                     }
                     this.MagicSportMillisecond = 0;
@@ -182,7 +183,7 @@ namespace Pritedex.NetGame
                     else/*遇到物体*/
                     {
                         this.MagicFrame = 0; this.MagicWay = MWay.zero;
-                        this.MagicXy.X -= pyx; this.MagicXy.Y -= pyy;
+                        this.MagicXy.X -= BlastOffsetX; this.MagicXy.Y -= BlastOffsetY;
                         this.MagicNoncePlay = NoncePlay.MagicBlast;
                     }
                     this.MagicSportMillisecond = 0;
@@ -226,7 +227,7 @@ namespace Pritedex.NetGame
                     else/*遇到物体*/
                     {
                         this.MagicFrame = 0; this.MagicWay = MWay.zero;
-                        this.MagicXy.X -= pyx; this.MagicXy.Y -= pyy;
+                        this.MagicXy.X -= BlastOffsetX; this.MagicXy.Y -= BlastOffsetY;
                         this.MagicNoncePlay = NoncePlay.MagicBlast;
                     }
                     this.MagicSportMillisecond = 0;
@@ -267,7 +268,7 @@ namespace Pritedex.NetGame
                     else/*遇到物体*/
                     {
                         this.MagicFrame = 0; this.MagicWay = MWay.zero;
-                        this.MagicXy.X -= pyx; this.MagicXy.Y -= pyy;
+                        this.MagicXy.X -= BlastOffsetX; this.MagicXy.Y -= BlastOffsetY;
                         this.MagicNoncePlay = NoncePlay.MagicBlast;
                     }
                     this.MagicSportMillisecond = 0;
@@ -308,7 +309,7 @@ namespace Pritedex.NetGame
                     else/*遇到物体*/
                     {
                         this.MagicFrame = 0; this.MagicWay = MWay.zero;
-                        this.MagicXy.X -= pyx; this.MagicXy.Y -= pyy;
+                        this.MagicXy.X -= BlastOffsetX; this.MagicXy.Y -= BlastOffsetY;
                         this.MagicNoncePlay = NoncePlay.MagicBlast;
                     }
                     this.MagicSportMillisecond = 0;
@@ -346,7 +347,7 @@ namespace Pritedex.NetGame
                     else/*遇到物体*/
                     {
                         this.MagicFrame = 0; this.MagicWay = MWay.zero;
-                        this.MagicXy.X -= pyx; this.MagicXy.Y -= pyy;
+                        this.MagicXy.X -= BlastOffsetX; this.MagicXy.Y -= BlastOffsetY;
                         this.MagicNoncePlay = NoncePlay.MagicBlast;
                     }
                     this.MagicSportMillisecond = 0;
@@ -384,7 +385,7 @@ namespace Pritedex.NetGame
                     else/*遇到物体*/
                     {
                         this.MagicFrame = 0; this.MagicWay = MWay.zero;
-                        this.MagicXy.X -= pyx; this.MagicXy.Y -= pyy;
+                        this.MagicXy.X -= BlastOffsetX; this.MagicXy.Y -= BlastOffsetY;
                         this.MagicNoncePlay = NoncePlay.MagicBlast;
                     }
                     this.MagicSportMillisecond = 0;
@@ -422,7 +423,7 @@ namespace Pritedex.NetGame
                     else/*遇到物体*/
                     {
                         this.MagicFrame = 0; this.MagicWay = MWay.zero;
-                        this.MagicXy.X -= pyx; this.MagicXy.Y -= pyy;
+                        this.MagicXy.X -= BlastOffsetX; this.MagicXy.Y -= BlastOffsetY;
                         this.MagicNoncePlay = NoncePlay.MagicBlast;
                     }
                     this.MagicSportMillisecond = 0;
@@ -447,8 +448,6 @@ namespace Pritedex.NetGame
                 batch.Draw(this.MagicBlastTexture[MagicFrame], MagicXy, Color.White);
             }
         }
-        bool bl = false;
-        bool bio = false;
         /// <summary>
         /// The test uses only the first flight frame's pixels in MagicTextureData, whatever flight
         /// frame is showing, so flight frames should share that frame's size and shape. Scenery is
@@ -460,8 +459,7 @@ namespace Pritedex.NetGame
             {
                 // ObjectRectangle and ObjectTextureData are indexed together, so they must have
                 // the same length and order.
-                bl = GamePublicInfo.IntersectPixels(this.MagicRectangle, this.MagicTextureData, GamePublicInfo.ObjectRectangle[i], GamePublicInfo.ObjectTextureData[i]);
-                if (bl)
+                if (GamePublicInfo.IntersectPixels(this.MagicRectangle, this.MagicTextureData, GamePublicInfo.ObjectRectangle[i], GamePublicInfo.ObjectTextureData[i]))
                 {
                     return true;
                 }
@@ -470,8 +468,7 @@ namespace Pritedex.NetGame
             {
                 // Each monster's RoleTextureData has to match its RoleRectangle's size for the
                 // pixel test to line up.
-                bio = GamePublicInfo.IntersectPixels(this.MagicRectangle, this.MagicTextureData, GamePublicInfo.OgreList[m].RoleRectangle, GamePublicInfo.OgreList[m].RoleTextureData);
-                if (bio)
+                if (GamePublicInfo.IntersectPixels(this.MagicRectangle, this.MagicTextureData, GamePublicInfo.OgreList[m].RoleRectangle, GamePublicInfo.OgreList[m].RoleTextureData))
                 {
                     return true;
                 }
