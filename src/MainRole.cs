@@ -65,7 +65,7 @@ namespace Pritedex.NetGame
         /// <summary>
         /// Distance walked so far on each axis. A walk ends once this reaches RoleSportInterval.
         /// </summary>
-        Point RoleNonceSprot = new Point(0, 0);
+        Point RoleNonceSport = new Point(0, 0);
         public Rectangle RoleRectangle = new Rectangle(300, 300, 103, 91);
         /// <summary>
         /// Pixels moved per walk step, applied either to the hero or to the camera, never both in
@@ -223,21 +223,17 @@ namespace Pritedex.NetGame
                 // in progress ends.
                 if (LeftShiftbool)
                 {
-                    Point moq=new Point(0,0);
-                    Vector2 roxy = RoleXY;
                     Vector2 topxy = new Vector2(300, 300);
                     Vector2 bottomxy = new Vector2(300, 300);
                     Vector2 leftxy = new Vector2(300, 300);
                     Vector2 rightxy = new Vector2(300, 300);
-                    moq.X = ms.X;
-                    moq.Y = ms.Y;
                     // Builds a 105-pixel column above and below the reference point and a
                     // 105-pixel row to its sides. These bands pick the four straight directions;
                     // anything outside them is a diagonal.
-                    topxy.X = roxy.X + 105;
-                    bottomxy.X = roxy.X + 105;
-                    leftxy.Y = roxy.Y + 105;
-                    rightxy.Y = roxy.Y + 105;
+                    topxy.X = RoleXY.X + 105;
+                    bottomxy.X = RoleXY.X + 105;
+                    leftxy.Y = RoleXY.Y + 105;
+                    rightxy.Y = RoleXY.Y + 105;
                     // The state changes to WarWar even when the click matches no region below; the
                     // previous strike direction is then reused.
                     RoleNoncePlay = NoncePlay.WarWar;
@@ -246,56 +242,56 @@ namespace Pritedex.NetGame
                     // The tests are ordered and use strict comparisons. A click exactly on a band
                     // edge (for example X equal to the reference X) matches no branch and leaves
                     // the direction unchanged.
-                    if (moq.Y < roxy.Y && moq.X < topxy.X && moq.X > roxy.X)
+                    if (ms.Y < RoleXY.Y && ms.X < topxy.X && ms.X > RoleXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.top;
                         RoleWarWar = Way.top;
                     }
-                    else if (moq.Y > roxy.Y && moq.X < bottomxy.X && moq.X > roxy.X)
+                    else if (ms.Y > RoleXY.Y && ms.X < bottomxy.X && ms.X > RoleXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.bottom;
                         RoleWarWar = Way.bottom;
                     }
-                    else if (moq.X < roxy.X && moq.Y > roxy.Y && moq.Y < leftxy.Y)
+                    else if (ms.X < RoleXY.X && ms.Y > RoleXY.Y && ms.Y < leftxy.Y)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.left;
                         RoleWarWar = Way.left;
                     }
 
-                    else if (moq.X > roxy.X && moq.Y > roxy.Y && moq.Y < rightxy.Y)
+                    else if (ms.X > RoleXY.X && ms.Y > RoleXY.Y && ms.Y < rightxy.Y)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.right;
                         RoleWarWar = Way.right;
                     }
 
-                    else if (moq.Y < roxy.Y && moq.X < roxy.X)
+                    else if (ms.Y < RoleXY.Y && ms.X < RoleXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.lefttop;
                         RoleWarWar = Way.lefttop;
                     }
 
-                    else if (moq.Y < roxy.Y && moq.X > topxy.X)
+                    else if (ms.Y < RoleXY.Y && ms.X > topxy.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.righttop;
                         RoleWarWar = Way.righttop;
                     }
 
-                    else if (moq.Y > leftxy.Y && moq.X < roxy.X)
+                    else if (ms.Y > leftxy.Y && ms.X < RoleXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.leftbottom;
                         RoleWarWar = Way.leftbottom;
                     }
 
-                    else if (moq.Y > rightxy.Y && moq.X > bottomxy.X)
+                    else if (ms.Y > rightxy.Y && ms.X > bottomxy.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.rightbottom;
                         RoleWarWar = Way.rightbottom;
                     }
@@ -320,26 +316,26 @@ namespace Pritedex.NetGame
                     // to walk on each axis.
                     if (GamePublicInfo.MouseLeftDown.Y < RoleXY.Y && GamePublicInfo.MouseLeftDown.X < TopXY.X && GamePublicInfo.MouseLeftDown.X > RoleXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.top;
                         // Straight-up walks still record an X gap but only walk Y. For example,
                         // RoleXY (300,300) and a click at (350,100) give X = 405-350 = 55 and Y =
                         // 300-100 = 200, so the walk takes 200/5 = 40 steps.
                         RoleSportInterval.X = (int)TopXY.X - GamePublicInfo.MouseLeftDown.X;
-                        // Resetting RoleNonceSprot in every branch makes a new click restart the
+                        // Resetting RoleNonceSport in every branch makes a new click restart the
                         // walk from zero rather than add to the old one.
                         RoleSportInterval.Y = (int)RoleXY.Y - GamePublicInfo.MouseLeftDown.Y;
                     }
                     else if (GamePublicInfo.MouseLeftDown.Y > RoleXY.Y && GamePublicInfo.MouseLeftDown.X < BottomXY.X && GamePublicInfo.MouseLeftDown.X > RoleXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.bottom;
                         RoleSportInterval.X = (int)BottomXY.X - GamePublicInfo.MouseLeftDown.X;
                         RoleSportInterval.Y = GamePublicInfo.MouseLeftDown.Y - (int)RoleXY.Y;
                     }
                     else if (GamePublicInfo.MouseLeftDown.X < RoleXY.X && GamePublicInfo.MouseLeftDown.Y > RoleXY.Y && GamePublicInfo.MouseLeftDown.Y < LeftXY.Y)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.left;
                         // Left walks measure the vertical gap from the row's lower edge
                         // (RoleXY.Y+105), while right walks do the same with RightXy. Only the X
@@ -350,7 +346,7 @@ namespace Pritedex.NetGame
 
                     else if (GamePublicInfo.MouseLeftDown.X > RoleXY.X && GamePublicInfo.MouseLeftDown.Y > RoleXY.Y && GamePublicInfo.MouseLeftDown.Y < RightXy.Y)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.right;
                         RoleSportInterval.X = GamePublicInfo.MouseLeftDown.X - (int)RoleXY.X;
                         RoleSportInterval.Y = (int)RightXy.Y - GamePublicInfo.MouseLeftDown.Y;
@@ -358,7 +354,7 @@ namespace Pritedex.NetGame
 
                     else if (GamePublicInfo.MouseLeftDown.Y < RoleXY.Y && GamePublicInfo.MouseLeftDown.X < RoleXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.lefttop;
                         // Diagonal walks cover both gaps independently. The walk ends only when
                         // both are reached, so the shorter axis stops first and the hero then
@@ -369,7 +365,7 @@ namespace Pritedex.NetGame
 
                     else if (GamePublicInfo.MouseLeftDown.Y < RoleXY.Y && GamePublicInfo.MouseLeftDown.X > TopXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.righttop;
                         // Right-side diagonals measure X from the column's right edge
                         // (RoleXY.X+105) rather than from RoleXY.X.
@@ -379,7 +375,7 @@ namespace Pritedex.NetGame
 
                     else if (GamePublicInfo.MouseLeftDown.Y > LeftXY.Y && GamePublicInfo.MouseLeftDown.X < RoleXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.leftbottom;
                         RoleSportInterval.X = (int)RoleXY.X - GamePublicInfo.MouseLeftDown.X;
                         // Measures Y from RoleXY.Y even though the region starts at RoleXY.Y+105,
@@ -389,7 +385,7 @@ namespace Pritedex.NetGame
 
                     else if (GamePublicInfo.MouseLeftDown.Y > RightXy.Y && GamePublicInfo.MouseLeftDown.X > BottomXY.X)
                     {
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         RoleSportWay = Way.rightbottom;
                         RoleSportInterval.X = GamePublicInfo.MouseLeftDown.X - (int)BottomXY.X;
                         RoleSportInterval.Y = GamePublicInfo.MouseLeftDown.Y - (int)RightXy.Y;
@@ -616,9 +612,9 @@ namespace Pritedex.NetGame
                             RoleSportWayFrame++;
                             // Distance is counted in whole steps of 5, so a gap of 52 is walked as
                             // 55; the walk may overshoot by up to 4 pixels.
-                            if (RoleNonceSprot.Y < RoleSportInterval.Y)
+                            if (RoleNonceSport.Y < RoleSportInterval.Y)
                             {
-                                RoleNonceSprot.Y += CameraSportSpeed;
+                                RoleNonceSport.Y += CameraSportSpeed;
                                 // Camera Y runs from 0 down to -1400. At 0 the map top is showing,
                                 // so the hero walks on screen instead of scrolling.
                                 if (GamePublicInfo.Camera.Y < 0)
@@ -654,10 +650,10 @@ namespace Pritedex.NetGame
                         }
                         // Checked after every step, including the in-place frame, so the walk ends
                         // on the first step that covers the distance.
-                        if (RoleNonceSprot.Y >= RoleSportInterval.Y)
+                        if (RoleNonceSport.Y >= RoleSportInterval.Y)
                         {
                             RoleSportWayFrame = 13;
-                            RoleNonceSprot = Point.Zero;
+                            RoleNonceSport = Point.Zero;
                             // Clearing the target is what stops RoleSport from running again for
                             // this walk.
                             GamePublicInfo.MouseLeftDown = Point.Zero;
@@ -667,7 +663,7 @@ namespace Pritedex.NetGame
                     else
                     {
                         RoleSportWayFrame = 13;
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         GamePublicInfo.MouseLeftDown = Point.Zero;
                         RoleXY.Y += 10;
                         RoleRectangle.Y += 10;
@@ -685,9 +681,9 @@ namespace Pritedex.NetGame
                         if (RoleSportWayFrame < 12)
                         {
                             RoleSportWayFrame++;
-                            if (RoleNonceSprot.Y < RoleSportInterval.Y)
+                            if (RoleNonceSport.Y < RoleSportInterval.Y)
                             {
-                                RoleNonceSprot.Y += CameraSportSpeed;
+                                RoleNonceSport.Y += CameraSportSpeed;
                                 // -1400 is the lowest camera Y. Past it the map cannot scroll
                                 // further and the hero walks down the screen.
                                 if (GamePublicInfo.Camera.Y > -1400)
@@ -715,10 +711,10 @@ namespace Pritedex.NetGame
                         {
                             RoleSportWayFrame = 0;
                         }
-                        if (RoleNonceSprot.Y >= RoleSportInterval.Y)
+                        if (RoleNonceSport.Y >= RoleSportInterval.Y)
                         {
                             RoleSportWayFrame = 13;
-                            RoleNonceSprot = Point.Zero;
+                            RoleNonceSport = Point.Zero;
                             GamePublicInfo.MouseLeftDown = Point.Zero;
 
                         }
@@ -726,7 +722,7 @@ namespace Pritedex.NetGame
                     else
                     {
                         RoleSportWayFrame = 13;
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         GamePublicInfo.MouseLeftDown = Point.Zero;
                         RoleXY.Y -= 10;
                         RoleRectangle.Y -= 10;
@@ -746,9 +742,9 @@ namespace Pritedex.NetGame
                         if (RoleSportWayFrame < 12)
                         {
                             RoleSportWayFrame++;
-                            if (RoleNonceSprot.X < RoleSportInterval.X)
+                            if (RoleNonceSport.X < RoleSportInterval.X)
                             {
-                                RoleNonceSprot.X += CameraSportSpeed;
+                                RoleNonceSport.X += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.X < 0)
                                 {
                                     if (RoleXY.X > 300)
@@ -774,10 +770,10 @@ namespace Pritedex.NetGame
                         {
                             RoleSportWayFrame = 0;
                         }
-                        if (RoleNonceSprot.X >= RoleSportInterval.X)
+                        if (RoleNonceSport.X >= RoleSportInterval.X)
                         {
                             RoleSportWayFrame = 13;
-                            RoleNonceSprot = Point.Zero;
+                            RoleNonceSport = Point.Zero;
                             GamePublicInfo.MouseLeftDown = Point.Zero;
 
                         }
@@ -785,7 +781,7 @@ namespace Pritedex.NetGame
                     else
                     {
                         RoleSportWayFrame = 13;
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         GamePublicInfo.MouseLeftDown = Point.Zero;
                         RoleXY.X += 10;
                         RoleRectangle.X += 10;
@@ -803,9 +799,9 @@ namespace Pritedex.NetGame
                         if (RoleSportWayFrame < 12)
                         {
                             RoleSportWayFrame++;
-                            if (RoleNonceSprot.X < RoleSportInterval.X)
+                            if (RoleNonceSport.X < RoleSportInterval.X)
                             {
-                                RoleNonceSprot.X += CameraSportSpeed;
+                                RoleNonceSport.X += CameraSportSpeed;
                                 // -1200 is the leftmost camera X; past it the hero walks right on
                                 // screen.
                                 if (GamePublicInfo.Camera.X > -1200)
@@ -833,10 +829,10 @@ namespace Pritedex.NetGame
                         {
                             RoleSportWayFrame = 0;
                         }
-                        if (RoleNonceSprot.X >= RoleSportInterval.X)
+                        if (RoleNonceSport.X >= RoleSportInterval.X)
                         {
                             RoleSportWayFrame = 13;
-                            RoleNonceSprot = Point.Zero;
+                            RoleNonceSport = Point.Zero;
                             GamePublicInfo.MouseLeftDown = Point.Zero;
 
                         }
@@ -844,7 +840,7 @@ namespace Pritedex.NetGame
                     else
                     {
                         RoleSportWayFrame = 13;
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         GamePublicInfo.MouseLeftDown = Point.Zero;
                         RoleXY.X -= 10;
                         RoleRectangle.X -= 10;
@@ -865,9 +861,9 @@ namespace Pritedex.NetGame
                             RoleSportWayFrame++;
                             // Diagonals step both axes in the same tick, each only until its own
                             // distance is covered.
-                            if (RoleNonceSprot.Y < RoleSportInterval.Y)
+                            if (RoleNonceSport.Y < RoleSportInterval.Y)
                             {
-                                RoleNonceSprot.Y += CameraSportSpeed;
+                                RoleNonceSport.Y += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.Y < 0)
                                 {
                                     if (RoleXY.Y > 300)
@@ -889,9 +885,9 @@ namespace Pritedex.NetGame
                                     RoleRectangle.Y -= CameraSportSpeed;
                                 }
                             }
-                            if (RoleNonceSprot.X < RoleSportInterval.X)
+                            if (RoleNonceSport.X < RoleSportInterval.X)
                             {
-                                RoleNonceSprot.X += CameraSportSpeed;
+                                RoleNonceSport.X += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.X < 0)
                                 {
                                     if (RoleXY.X > 300)
@@ -918,10 +914,10 @@ namespace Pritedex.NetGame
                             RoleSportWayFrame = 0;
                         }
                         // Both axes must be covered before a diagonal walk ends.
-                        if (RoleNonceSprot.Y >= RoleSportInterval.Y && RoleNonceSprot.X >= RoleSportInterval.X)
+                        if (RoleNonceSport.Y >= RoleSportInterval.Y && RoleNonceSport.X >= RoleSportInterval.X)
                         {
                             RoleSportWayFrame = 13;
-                            RoleNonceSprot = Point.Zero;
+                            RoleNonceSport = Point.Zero;
                             GamePublicInfo.MouseLeftDown = Point.Zero;
 
                         }
@@ -929,7 +925,7 @@ namespace Pritedex.NetGame
                     else
                     {
                         RoleSportWayFrame = 13;
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         GamePublicInfo.MouseLeftDown = Point.Zero;
                         // The bounce after a collision goes back along both axes, opposite to the
                         // diagonal being walked.
@@ -952,9 +948,9 @@ namespace Pritedex.NetGame
                         if (RoleSportWayFrame < 12)
                         {
                             RoleSportWayFrame++;
-                            if (RoleNonceSprot.Y < RoleSportInterval.Y)
+                            if (RoleNonceSport.Y < RoleSportInterval.Y)
                             {
-                                RoleNonceSprot.Y += CameraSportSpeed;
+                                RoleNonceSport.Y += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.Y < 0)
                                 {
                                     if (RoleXY.Y > 300)
@@ -974,9 +970,9 @@ namespace Pritedex.NetGame
                                     RoleRectangle.Y -= CameraSportSpeed;
                                 }
                             }
-                            if (RoleNonceSprot.X < RoleSportInterval.X)
+                            if (RoleNonceSport.X < RoleSportInterval.X)
                             {
-                                RoleNonceSprot.X += CameraSportSpeed;
+                                RoleNonceSport.X += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.X > -1200)
                                 {
                                     if (RoleXY.X < 300)
@@ -1002,10 +998,10 @@ namespace Pritedex.NetGame
                         {
                             RoleSportWayFrame = 0;
                         }
-                        if (RoleNonceSprot.Y >= RoleSportInterval.Y && RoleNonceSprot.X >= RoleSportInterval.X)
+                        if (RoleNonceSport.Y >= RoleSportInterval.Y && RoleNonceSport.X >= RoleSportInterval.X)
                         {
                             RoleSportWayFrame = 13;
-                            RoleNonceSprot = Point.Zero;
+                            RoleNonceSport = Point.Zero;
                             GamePublicInfo.MouseLeftDown = Point.Zero;
 
                         }
@@ -1013,7 +1009,7 @@ namespace Pritedex.NetGame
                     else
                     {
                         RoleSportWayFrame = 13;
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         GamePublicInfo.MouseLeftDown = Point.Zero;
                         RoleXY.Y += 10;
                         RoleRectangle.Y += 10;
@@ -1034,9 +1030,9 @@ namespace Pritedex.NetGame
                         if (RoleSportWayFrame < 12)
                         {
                             RoleSportWayFrame++;
-                            if (RoleNonceSprot.Y < RoleSportInterval.Y)
+                            if (RoleNonceSport.Y < RoleSportInterval.Y)
                             {
-                                RoleNonceSprot.Y += CameraSportSpeed;
+                                RoleNonceSport.Y += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.Y > -1400)
                                 {
                                     if (RoleXY.Y < 300)
@@ -1056,9 +1052,9 @@ namespace Pritedex.NetGame
                                     RoleRectangle.Y += CameraSportSpeed;
                                 }
                             }
-                            if (RoleNonceSprot.X < RoleSportInterval.X)
+                            if (RoleNonceSport.X < RoleSportInterval.X)
                             {
-                                RoleNonceSprot.X += CameraSportSpeed;
+                                RoleNonceSport.X += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.X < 0)
                                 {
                                     if (RoleXY.X > 300)
@@ -1084,10 +1080,10 @@ namespace Pritedex.NetGame
                         {
                             RoleSportWayFrame = 0;
                         }
-                        if (RoleNonceSprot.Y >= RoleSportInterval.Y && RoleNonceSprot.X >= RoleSportInterval.X)
+                        if (RoleNonceSport.Y >= RoleSportInterval.Y && RoleNonceSport.X >= RoleSportInterval.X)
                         {
                             RoleSportWayFrame = 13;
-                            RoleNonceSprot = Point.Zero;
+                            RoleNonceSport = Point.Zero;
                             GamePublicInfo.MouseLeftDown = Point.Zero;
 
                         }
@@ -1095,7 +1091,7 @@ namespace Pritedex.NetGame
                     else
                     {
                         RoleSportWayFrame = 13;
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         GamePublicInfo.MouseLeftDown = Point.Zero;
                         RoleXY.Y -= 10;
                         RoleRectangle.Y -= 10;
@@ -1116,9 +1112,9 @@ namespace Pritedex.NetGame
                         if (RoleSportWayFrame < 12)
                         {
                             RoleSportWayFrame++;
-                            if (RoleNonceSprot.Y < RoleSportInterval.Y)
+                            if (RoleNonceSport.Y < RoleSportInterval.Y)
                             {
-                                RoleNonceSprot.Y += CameraSportSpeed;
+                                RoleNonceSport.Y += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.Y > -1400)
                                 {
                                     if (RoleXY.Y < 300)
@@ -1138,9 +1134,9 @@ namespace Pritedex.NetGame
                                     RoleRectangle.Y += CameraSportSpeed;
                                 }
                             }
-                            if (RoleNonceSprot.X < RoleSportInterval.X)
+                            if (RoleNonceSport.X < RoleSportInterval.X)
                             {
-                                RoleNonceSprot.X += CameraSportSpeed;
+                                RoleNonceSport.X += CameraSportSpeed;
                                 if (GamePublicInfo.Camera.X > -1200)
                                 {
                                     if (RoleXY.X < 300)
@@ -1166,10 +1162,10 @@ namespace Pritedex.NetGame
                         {
                             RoleSportWayFrame = 0;
                         }
-                        if (RoleNonceSprot.Y >= RoleSportInterval.Y && RoleNonceSprot.X >= RoleSportInterval.X)
+                        if (RoleNonceSport.Y >= RoleSportInterval.Y && RoleNonceSport.X >= RoleSportInterval.X)
                         {
                             RoleSportWayFrame = 13;
-                            RoleNonceSprot = Point.Zero;
+                            RoleNonceSport = Point.Zero;
                             GamePublicInfo.MouseLeftDown = Point.Zero;
 
                         }
@@ -1177,7 +1173,7 @@ namespace Pritedex.NetGame
                     else
                     {
                         RoleSportWayFrame = 13;
-                        RoleNonceSprot = Point.Zero;
+                        RoleNonceSport = Point.Zero;
                         GamePublicInfo.MouseLeftDown = Point.Zero;
                         RoleXY.Y -= 10;
                         RoleRectangle.Y -= 10;
@@ -1202,11 +1198,11 @@ namespace Pritedex.NetGame
                 case MagicType.languang:
                     // Loads the icon each frame. ContentManager returns the already-loaded texture
                     // on repeat calls with the same name.
-                    Texture2D t = cm.Load<Texture2D>("content\\Magic\\" + 0.ToString() + "\\0");
+                    Texture2D t = cm.Load<Texture2D>("content\\Magic\\" + ((int)MagicType.languang).ToString() + "\\0");
                     batch.Draw(t, new Rectangle(70, 500, 100, 100), Color.White);
                     break;
                 case MagicType.huoqiou:
-                    Texture2D b = cm.Load<Texture2D>("content\\Magic\\" + 1.ToString() + "\\0");
+                    Texture2D b = cm.Load<Texture2D>("content\\Magic\\" + ((int)MagicType.huoqiou).ToString() + "\\0");
                     batch.Draw(b, new Rectangle(70, 500, 100, 100), Color.White);
                     break;
             }
@@ -1418,8 +1414,7 @@ namespace Pritedex.NetGame
             // must be the same length and in the same order. An empty array means no collision.
             for (int i = 0; i < GamePublicInfo.ObjectRectangle.Length; i++)
             {
-                bool p = GamePublicInfo.IntersectPixels(RoleRectangle, RoleTextureData, GamePublicInfo.ObjectRectangle[i], GamePublicInfo.ObjectTextureData[i]);
-                if (p)
+                if (GamePublicInfo.IntersectPixels(RoleRectangle, RoleTextureData, GamePublicInfo.ObjectRectangle[i], GamePublicInfo.ObjectTextureData[i]))
                 {
                     return true;
                 }
