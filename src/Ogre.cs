@@ -816,106 +816,105 @@ namespace Pritedex.NetGame
             //行走
             if (RoleNoncePlay == NoncePlay.RoleSportWay && RoleSportWayFrame < RoleSportFrameSize)
             {
-// This local RoleXY hides the field and only holds the screen position taken from RoleRectangle.
-　　　　　　　  Vector2 RoleXY = new Vector2();
+　　　　　　　  Vector2 ScreenXY = new Vector2();
                 switch (RoleSportWay)
                 {
                     //下
                     case Way.bottom:
-                        RoleXY.X = RoleRectangle.X;
-                        RoleXY.Y = RoleRectangle.Y;
+                        ScreenXY.X = RoleRectangle.X;
+                        ScreenXY.Y = RoleRectangle.Y;
                         // The direction to texture folder mapping is 0 top, 1 righttop, 2 right, 3
                         // rightbottom, 4 bottom, 5 leftbottom, 6 left, 7 lefttop. Folders on disk
                         // must follow this order.
-                        batch.Draw(RoleWayTexture[4, RoleSportWayFrame], RoleXY, Color.White);
+                        batch.Draw(RoleWayTexture[4, RoleSportWayFrame], ScreenXY, Color.White);
                         //血量                    
-                        batch.Draw(UITexture, new Rectangle((int)RoleXY.X + 54, (int)RoleXY.Y, DrawOgreLife, 3), Color.White);
+                        batch.Draw(UITexture, new Rectangle((int)ScreenXY.X + 54, (int)ScreenXY.Y, DrawOgreLife, 3), Color.White);
                         //字体
-                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(RoleXY.X + 54, RoleXY.Y - 10), Color.Red);
+                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(ScreenXY.X + 54, ScreenXY.Y - 10), Color.Red);
                         // The health bar width in pixels equals DrawOgreLife, so it is 50 pixels
                         // wide at full health and shrinks one pixel per point lost.
                         break;
 
                     //上
                     case Way.top:
-                        RoleXY.X = RoleRectangle.X;
-                        RoleXY.Y = RoleRectangle.Y;
-                        batch.Draw(RoleWayTexture[0, RoleSportWayFrame], RoleXY, Color.White);
+                        ScreenXY.X = RoleRectangle.X;
+                        ScreenXY.Y = RoleRectangle.Y;
+                        batch.Draw(RoleWayTexture[0, RoleSportWayFrame], ScreenXY, Color.White);
                         //血量                    
-                        batch.Draw(UITexture, new Rectangle((int)RoleXY.X + 54, (int)RoleXY.Y, DrawOgreLife, 3), Color.White);
+                        batch.Draw(UITexture, new Rectangle((int)ScreenXY.X + 54, (int)ScreenXY.Y, DrawOgreLife, 3), Color.White);
                         //字体
-                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(RoleXY.X + 54, RoleXY.Y - 10), Color.Red);
+                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(ScreenXY.X + 54, ScreenXY.Y - 10), Color.Red);
                         break;
                     //右上
                     case Way.righttop:
-                        RoleXY.X = RoleRectangle.X;
-                        RoleXY.Y = RoleRectangle.Y;
-                        batch.Draw(RoleWayTexture[1, RoleSportWayFrame], RoleXY, Color.White);
+                        ScreenXY.X = RoleRectangle.X;
+                        ScreenXY.Y = RoleRectangle.Y;
+                        batch.Draw(RoleWayTexture[1, RoleSportWayFrame], ScreenXY, Color.White);
                         //血量                    
-                        batch.Draw(UITexture, new Rectangle((int)RoleXY.X + 54, (int)RoleXY.Y, DrawOgreLife, 3), Color.White);
+                        batch.Draw(UITexture, new Rectangle((int)ScreenXY.X + 54, (int)ScreenXY.Y, DrawOgreLife, 3), Color.White);
                         //字体
-                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(RoleXY.X + 54, RoleXY.Y - 10), Color.Red);
+                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(ScreenXY.X + 54, ScreenXY.Y - 10), Color.Red);
                         break;
                     //右
                     case Way.right:
-                        RoleXY.X = RoleRectangle.X;
-                        RoleXY.Y = RoleRectangle.Y;
-                        batch.Draw(RoleWayTexture[2, RoleSportWayFrame], RoleXY, Color.White);
+                        ScreenXY.X = RoleRectangle.X;
+                        ScreenXY.Y = RoleRectangle.Y;
+                        batch.Draw(RoleWayTexture[2, RoleSportWayFrame], ScreenXY, Color.White);
                         //血量                    
-                        batch.Draw(UITexture, new Rectangle((int)RoleXY.X + 54, (int)RoleXY.Y, DrawOgreLife, 3), Color.White);
+                        batch.Draw(UITexture, new Rectangle((int)ScreenXY.X + 54, (int)ScreenXY.Y, DrawOgreLife, 3), Color.White);
                         //字体
-                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(RoleXY.X + 54, RoleXY.Y - 10), Color.Red);
+                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(ScreenXY.X + 54, ScreenXY.Y - 10), Color.Red);
                         break;
                     //右下
                     case Way.rightbottom:
-                        RoleXY.X = RoleRectangle.X;
-                        RoleXY.Y = RoleRectangle.Y;
-                        batch.Draw(RoleWayTexture[3, RoleSportWayFrame], RoleXY, Color.White);
+                        ScreenXY.X = RoleRectangle.X;
+                        ScreenXY.Y = RoleRectangle.Y;
+                        batch.Draw(RoleWayTexture[3, RoleSportWayFrame], ScreenXY, Color.White);
                         //血量                    
-                        batch.Draw(UITexture, new Rectangle((int)RoleXY.X + 54, (int)RoleXY.Y, DrawOgreLife, 3), Color.White);
+                        batch.Draw(UITexture, new Rectangle((int)ScreenXY.X + 54, (int)ScreenXY.Y, DrawOgreLife, 3), Color.White);
                         //字体
-                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(RoleXY.X + 54, RoleXY.Y - 10), Color.Red);
+                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(ScreenXY.X + 54, ScreenXY.Y - 10), Color.Red);
                         break;
                     //左下
                     case Way.leftbottom:
-                        RoleXY.X = RoleRectangle.X;
-                        RoleXY.Y = RoleRectangle.Y;
-                        batch.Draw(RoleWayTexture[5, RoleSportWayFrame], RoleXY, Color.White);
+                        ScreenXY.X = RoleRectangle.X;
+                        ScreenXY.Y = RoleRectangle.Y;
+                        batch.Draw(RoleWayTexture[5, RoleSportWayFrame], ScreenXY, Color.White);
                         //血量                    
-                        batch.Draw(UITexture, new Rectangle((int)RoleXY.X + 54, (int)RoleXY.Y, DrawOgreLife, 3), Color.White);
+                        batch.Draw(UITexture, new Rectangle((int)ScreenXY.X + 54, (int)ScreenXY.Y, DrawOgreLife, 3), Color.White);
                         //字体
-                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(RoleXY.X + 54, RoleXY.Y - 10), Color.Red);
+                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(ScreenXY.X + 54, ScreenXY.Y - 10), Color.Red);
                         break;
                     //左
                     case Way.left:
-                        RoleXY.X = RoleRectangle.X;
-                        RoleXY.Y = RoleRectangle.Y;
-                        batch.Draw(RoleWayTexture[6, RoleSportWayFrame], RoleXY, Color.White);
+                        ScreenXY.X = RoleRectangle.X;
+                        ScreenXY.Y = RoleRectangle.Y;
+                        batch.Draw(RoleWayTexture[6, RoleSportWayFrame], ScreenXY, Color.White);
                         //血量
-                        batch.Draw(UITexture, new Rectangle((int)RoleXY.X + 54, (int)RoleXY.Y, DrawOgreLife, 3), Color.White);
+                        batch.Draw(UITexture, new Rectangle((int)ScreenXY.X + 54, (int)ScreenXY.Y, DrawOgreLife, 3), Color.White);
                         //字体
-                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(RoleXY.X + 54, RoleXY.Y - 10), Color.Red);
+                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(ScreenXY.X + 54, ScreenXY.Y - 10), Color.Red);
                         break;
                     //左上
                     case Way.lefttop:
-                        RoleXY.X = RoleRectangle.X;
-                        RoleXY.Y = RoleRectangle.Y;
-                        batch.Draw(RoleWayTexture[7, RoleSportWayFrame], RoleXY, Color.White);
+                        ScreenXY.X = RoleRectangle.X;
+                        ScreenXY.Y = RoleRectangle.Y;
+                        batch.Draw(RoleWayTexture[7, RoleSportWayFrame], ScreenXY, Color.White);
                         //血量
-                        batch.Draw(UITexture, new Rectangle((int)RoleXY.X + 54, (int)RoleXY.Y, DrawOgreLife, 3), Color.White);
+                        batch.Draw(UITexture, new Rectangle((int)ScreenXY.X + 54, (int)ScreenXY.Y, DrawOgreLife, 3), Color.White);
 
                         //字体
-                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(RoleXY.X + 54, RoleXY.Y - 10), Color.Red);
+                        batch.DrawString(Font, DrawOgreLife + " / 50", new Vector2(ScreenXY.X + 54, ScreenXY.Y - 10), Color.Red);
                         break;
                 }
             }
             // In the Die state only the death frame is drawn, with no health bar or number.
             if (RoleNoncePlay == NoncePlay.Die)
             {
-                Vector2 RoleXY=new Vector2();
-                RoleXY.X = RoleRectangle.X;
-                RoleXY.Y = RoleRectangle.Y;
-                batch.Draw(DieTexture[0, DieFrame], RoleXY, Color.White);
+                Vector2 ScreenXY=new Vector2();
+                ScreenXY.X = RoleRectangle.X;
+                ScreenXY.Y = RoleRectangle.Y;
+                batch.Draw(DieTexture[0, DieFrame], ScreenXY, Color.White);
             }
         }
         
