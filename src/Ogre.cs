@@ -12,8 +12,8 @@ namespace Pritedex.NetGame
     public class Ogre
     {
 　　　　private SpriteFont Font;
-　　　　public Microsoft.Xna.Framework.Color[] RoleTextureData;
-　　　　public Microsoft.Xna.Framework.Rectangle RoleRectangle = new Rectangle();
+　　　　public Color[] RoleTextureData;
+　　　　public Rectangle RoleRectangle = new Rectangle();
 　　　　public Vector2 RoleXY;    　　
         /// <summary>
         /// Distance covered toward the current endpoint. It is reset to zero whenever a new
@@ -41,8 +41,8 @@ namespace Pritedex.NetGame
         /// The first index is the direction folder (0..7) and the second is the frame
         /// (0..RoleSportFrameSize-1).
         /// </summary>
-        private Microsoft.Xna.Framework.Graphics.Texture2D[,] RoleWayTexture; //人物行走纹理	
-        private Microsoft.Xna.Framework.Graphics.Texture2D[,] DieTexture; //人物死亡纹理	
+        private Texture2D[,] RoleWayTexture; //人物行走纹理	
+        private Texture2D[,] DieTexture; //人物死亡纹理	
         private NoncePlay RoleNoncePlay = NoncePlay.RoleSportWay; //玩家的状态
         private Way RoleSportWay;  //行走的方向
         private OgreType OgreClass; //怪物的类型
@@ -66,7 +66,7 @@ namespace Pritedex.NetGame
 
         private ContentManager cm;
 
-　　　　public Ogre(Microsoft.Xna.Framework.Content.ContentManager content, OgreType ot,int rolesportframesize)
+　　　　public Ogre(ContentManager content, OgreType ot,int rolesportframesize)
         {
             cm = content;
             //怪物类型
@@ -111,10 +111,10 @@ namespace Pritedex.NetGame
             IntersectTexture.GetData<Color>(RoleTextureData);
 
             //随机位置
-            System.Random rr = new Random();
+            Random rr = new Random();
             // Each generator takes its own seed, so X and Y, and ogres made in the same clock
             // tick, do not repeat one sequence. The spawn point falls in 0..999 on each axis.
-            System.Random rn = new Random();
+            Random rn = new Random();
             int xx = rr.Next(0, 1000);
             int yy = rn.Next(0, 1000);
             RoleXY = new Vector2(xx, yy);
@@ -243,8 +243,8 @@ namespace Pritedex.NetGame
 
                 //添加怪物终端的
 
-                System.Random rr = new Random();
-                System.Random rn = new Random();
+                Random rr = new Random();
+                Random rn = new Random();
 
                 // Endpoints cover 0..1999 on each axis, the same 2000 limit the walking code uses
                 // as its far edge.
@@ -811,7 +811,7 @@ namespace Pritedex.NetGame
         /// RoleSportFrameSize. On an update where the counter has just reached that value, nothing
         /// is drawn until it wraps.
         /// </summary>
-        public void Draw(Microsoft.Xna.Framework.Graphics.SpriteBatch batch)
+        public void Draw(SpriteBatch batch)
         {
             //行走
             if (RoleNoncePlay == NoncePlay.RoleSportWay && RoleSportWayFrame < RoleSportFrameSize)
