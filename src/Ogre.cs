@@ -60,8 +60,7 @@ namespace Pritedex.NetGame
 
         //绘图血量
         private int DrawOgreLife = 50;
-        //怪物血量
-        private int OgreLife = 0;
+        private int MagicHitCount = 0;
         #endregion
 
         private ContentManager cm;
@@ -204,12 +203,12 @@ namespace Pritedex.NetGame
             {
                 if (DrawOgreLife > 0)
                 {
-                    // OgreLife only counts hits toward the next point of loss. It is reset to 0
-                    // each time it reaches 5.
-                    OgreLife += 1;
-                    if (OgreLife >= 5)
+                    // MagicHitCount only counts hits toward the next point of loss. It is reset
+                    // to 0 each time it reaches 5.
+                    MagicHitCount += 1;
+                    if (MagicHitCount >= 5)
                     {
-                        OgreLife = 0;
+                        MagicHitCount = 0;
                         DrawOgreLife -= 1;
                     }
                 }
