@@ -21,11 +21,11 @@ namespace Pritedex.NetGame
         List<int> SceneObjectY = new List<int>();
 
         /// <summary>
-        /// Milliseconds gathered since the last frame advance; qizi is the current index into
-        /// SportTexture.
+        /// Milliseconds gathered since the last frame advance; SceneSportFrame is the current index
+        /// into SportTexture.
         /// </summary>
         int SceneSportMillisecond = 0;
-        int qizi = 0;
+        int SceneSportFrame = 0;
         public InitializeMap(ContentManager content,string MapPath,int width , int height)
         {
             MapTexture = content.Load<Texture2D>(MapPath);
@@ -61,15 +61,16 @@ namespace Pritedex.NetGame
             // on reset, not carried over.
             if (SceneSportMillisecond > 36)
             {
-                // qizi climbs to 22, one past the last frame, and sits there for one tick before
-                // wrapping to 0. Draw skips that value, so the piece vanishes briefly each cycle.
-                if (qizi < 22)
+                // SceneSportFrame climbs to 22, one past the last frame, and sits there for one tick
+                // before wrapping to 0. Draw skips that value, so the piece vanishes briefly each
+                // cycle.
+                if (SceneSportFrame < 22)
                 {
-                    qizi++;
+                    SceneSportFrame++;
                 }
                 else
                 {
-                    qizi = 0;
+                    SceneSportFrame = 0;
                 }
                 SceneSportMillisecond = 0;
             }
@@ -140,10 +141,11 @@ namespace Pritedex.NetGame
             // Collision always uses frame 8 at 91 * 130 = 11830 pixels, whatever frame is on
             // screen.
             SportTexture[8].GetData(GamePublicInfo.ObjectTextureData[10]);
-            // Guards the one tick where qizi equals 22, which is past the end of SportTexture.
-            if (qizi < 22)
+            // Guards the one tick where SceneSportFrame equals 22, which is past the end of
+            // SportTexture.
+            if (SceneSportFrame < 22)
             {
-                batch.Draw(SportTexture[qizi], new Vector2(GamePublicInfo.Camera.X + 700, GamePublicInfo.Camera.Y + 930), Color.White);
+                batch.Draw(SportTexture[SceneSportFrame], new Vector2(GamePublicInfo.Camera.X + 700, GamePublicInfo.Camera.Y + 930), Color.White);
             }
             //散落树木一 11-14
             for (int i = 0,j = 11; j < 15; i++,j++)

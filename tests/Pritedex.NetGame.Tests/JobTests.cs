@@ -152,11 +152,11 @@ namespace Pritedex.NetGame.Tests
             GameThread.Run(game =>
             {
                 InitializeMap map = TestGame.Get<InitializeMap>(game, "map");
-                int first = TestGame.Get<int>(map, "qizi");
+                int first = TestGame.Get<int>(map, "SceneSportFrame");
                 for (int i = 1; i <= 23; i++)
                 {
                     game.Step();
-                    Assert.Equal((first + i) % 23, TestGame.Get<int>(map, "qizi"));
+                    Assert.Equal((first + i) % 23, TestGame.Get<int>(map, "SceneSportFrame"));
                 }
             });
         }
