@@ -65,11 +65,11 @@ namespace Pritedex.NetGame
 
         private ContentManager cm;
 
-　　　　public Ogre(ContentManager content, OgreType ot,int rolesportframesize)
+　　　　public Ogre(ContentManager content, OgreType ogreType,int rolesportframesize)
         {
             cm = content;
             //怪物类型
-            OgreClass = ot;
+            OgreClass = ogreType;
             //行走总帧数
             RoleSportFrameSize = rolesportframesize;
 
@@ -84,7 +84,7 @@ namespace Pritedex.NetGame
                 {
                     // The texture path is content\Ogre\<type number>\<direction>\<frame>, so every
                     // type needs all 8 direction folders filled with rolesportframesize frames.
-                    RoleWayTexture[i, j] = content.Load<Texture2D>("content\\Ogre\\" + (int)ot + "\\" + i + "\\" + j);
+                    RoleWayTexture[i, j] = content.Load<Texture2D>("content\\Ogre\\" + (int)ogreType + "\\" + i + "\\" + j);
                 }
             }
             
@@ -952,12 +952,10 @@ namespace Pritedex.NetGame
         //检查英雄碰撞
         private bool AttackIntersect()
         {
-            // Each access builds a new array from RoleList, so the loop reads a snapshot of the
-            // list taken at that moment.
-            for (int i = 0; i < GamePublicInfo.RoleList.ToArray().Length; i++)
+            for (int i = 0; i < GamePublicInfo.RoleList.Count; i++)
             {
                 if (GamePublicInfo.IntersectPixels(RoleRectangle, RoleTextureData,
-                    GamePublicInfo.RoleList.ToArray()[i].RoleRectangle, GamePublicInfo.RoleList.ToArray()[i].RoleTextureData))
+                    GamePublicInfo.RoleList[i].RoleRectangle, GamePublicInfo.RoleList[i].RoleTextureData))
                 {
                     return true;
                 }
